@@ -1,0 +1,136 @@
+using ClientCMS.Business.Backend.Medias;
+using ClientCMS.Business.Models.Backend;
+using ClientCMS.Data;
+using ClientCMS.Data.Models.POCO;
+using Microsoft.AspNetCore.Mvc;
+using System;
+
+namespace ClientCMS.BackendCMSHandlerAPI.Controllers
+{
+    /// <summary>
+    /// Add and Edit start from an empty Medium, so a failure returns an empty object, not null.
+    /// Callers must check its fields.
+    /// </summary>
+    [Produces("application/json")]
+    [Route("api/Media")]
+    public class MediaController : BaseController
+    {
+        public MediaController(EFGCMSContext context) : base(context) { }
+
+        [HttpPost]
+        [Route("Add")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult Add([FromBody] Medium medium)
+        {
+            // Stays as this empty object if Add throws.
+            Medium result = new Medium();
+            try
+            {
+                MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
+                result = manuBusiness.Add(medium);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("GetByFilename")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult GetByFilename([FromBody] BasicParamtersString basicParamtersString)
+        {
+            // Null means no match or a failed lookup.
+            var result = (Medium)null;
+
+            try
+            {
+                MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
+                // Only the Value field of the request body is passed on.
+                result = manuBusiness.GetByFilename(basicParamtersString.Value);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("GetImageMediaType")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult GetImageMediaType()
+        {
+            // Takes no input and returns the media type record for images. Null if the lookup
+            // throws.
+            var result = (MediaType)null;
+
+            try
+            {
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
+                result = mediaBP.GetImageMediaType();
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPut]
+        [Route("Edit")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult Edit([FromBody] Medium medium)
+        {
+            // Same empty-object default as Add, so a failed update still returns an object.
+            Medium result = new Medium();
+            try
+            {
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
+                result = mediaBP.Update(medium);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("IsExist")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult IsExist([FromBody] BasicParamters basicParamters)
+        {
+            // False means either no medium with this id or a failed check.
+            bool result = false;
+
+            try
+            {
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
+                result = mediaBP.IsExist(basicParamters.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("IsExistMediaType")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult IsExistMediaType([FromBody] BasicParamters basicParamters)
+        {
+            // This checks the id against media types, not media, although it takes the same
+            // parameters object as IsExist.
+            bool result =false;
+
+            try
+            {
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
+                result=mediaBP.IsExistMediaType(basicParamters.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+    }
+}

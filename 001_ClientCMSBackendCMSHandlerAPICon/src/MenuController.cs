@@ -1,0 +1,210 @@
+using ClientCMS.Business.Backend.Languages;
+using ClientCMS.Business.Backend.Menus;
+using ClientCMS.Business.Models.Backend;
+using ClientCMS.Data;
+using ClientCMS.Data.Models.POCO;
+using Microsoft.AspNetCore.Mvc;
+using System;
+using System.Collections.Generic;
+
+namespace ClientCMS.BackendCMSHandlerAPI.Controllers
+{
+    /// <summary>
+    /// Every action returns 200 with the default value (null or false) when the business call
+    /// throws.
+    /// </summary>
+    [Produces("application/json")]
+    [Route("api/Menu")]
+    public class MenuController :BaseController
+    {
+        public MenuController(EFGCMSContext context) : base(context) { }
+        /// <summary>
+        /// The route is GetListOfMenu but the method is named GetListOfLanguage. Clients call it by
+        /// the route.
+        /// </summary>
+        [HttpPost]
+        [Route("GetListOfMenu")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult GetListOfLanguage()
+        {
+            // Null when the lookup throws.
+            var result = (List<Menu>)null;
+
+            try
+            {
+                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
+                result = laguageBS.GetListOfMenu();
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("Add")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult Add([FromBody] Menu menu)
+        {
+            // False means rejected or failed, and the response does not tell them apart.
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
+                result = laguageBS.Add(menu);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("GetById")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult GetById([FromBody] BasicParamters basicParamters)
+        {
+            // Null for a missing id or a failed lookup.
+            Menu result = null;
+
+            try
+            {
+                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
+                result = laguageBS.GetById(basicParamters.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPut]
+        [Route("Edit")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult Edit([FromBody] Menu menu)
+        {
+            // False covers both a refused update and an exception.
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
+                result = laguageBS.Update(menu);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("IsExist")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult IsExist([FromBody] BasicParamters basicParamters)
+        {
+            // False for an absent id or a failed check.
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness languageBS = new MenusControllerBusiness(this.Context);
+                result = languageBS.IsExist(basicParamters.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+
+        /// <summary>
+        /// The route is MenuTitleIsExist while the method is named IsExistForEdit. The route
+        /// decides which one the client calls.
+        /// </summary>
+        [HttpPost]
+        [Route("MenuTitleIsExist")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult IsExistForEdit([FromBody] BasicParamtersString basicParamtersString)
+        {
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                // This overload checks the title alone. It is used when adding a menu, where there
+                // is no id yet.
+                result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+        [HttpPost]
+        [Route("MenuTitleIsExistForEdit")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult MenuTitleIsExistForEdit([FromBody] BasicParamtersString basicParamtersString)
+        {
+            // True means the title exists, so false is also what a failed check returns.
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                // This overload also passes the Id, so the menu being edited can be told apart
+                // from other menus with the same title.
+                result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value, basicParamtersString.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+
+        }
+
+        /// <summary>
+        /// The route keeps this spelling, so clients must send MenuIsVaild as written.
+        /// </summary>
+        [HttpPost]
+        [Route("MenuIsVaild")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult MenuIsVaild([FromBody] MenuIsVaildParamters menuIsVaildParamters)
+        {
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                // Validity depends on the language and location pair in the request.
+                result = menusControllerBusiness.MenuIsVaild(menuIsVaildParamters.LanguageId, menuIsVaildParamters.Location);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+
+        }
+
+        [HttpDelete]
+        [Route("Delete")]
+        [ProducesResponseType(200)]
+        [ProducesResponseType(500)]
+        public IActionResult Delete([FromBody] BasicParamters basicParamters)
+        {
+            // Unlike the Language, MenuItems and Pages deletes, this one returns a bool.
+            bool result = false;
+
+            try
+            {
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.Delete(basicParamters.Id);
+            }
+            catch (Exception ex) { }
+
+            return Ok(result);
+        }
+
+    }
+}
