@@ -1,0 +1,10 @@
+namespace DalmeNia.Helpers.Enums
+{
+    public enum PermessionsEnum
+    {
+        CanView,
+        CandAdd,
+        CandDelete,
+        CandEdit
+    }
+}
