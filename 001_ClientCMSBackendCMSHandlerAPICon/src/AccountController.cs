@@ -1,7 +1,6 @@
 using ClientCMS.Business.Backend.Account;
 using ClientCMS.Business.Backend.DataCarriers;
 using ClientCMS.Business.Models.Backend;
-using ClientCMS.Business.Presentation.Resource;
 using ClientCMS.Data;
 using ClientCMS.Data.Models.POCO;
 using Microsoft.AspNetCore.Mvc;

@@ -1,0 +1,30 @@
+using ClientCMS.Data;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Mvc.Formatters;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+
+namespace ClientCMS.BackendCMSHandlerAPI
+{
+    public class Program
+    {
+        public static void Main(string[] args)
+        {
+            var builder = WebApplication.CreateBuilder(args);
+            builder.Services.AddDbContext<EFGCMSContext>(options => options.UseSqlite(builder.Configuration.GetConnectionString("DefaultConnection")));
+            // The controllers answer Ok(null) when nothing is found or a call fails: keep that a 200 with a null body.
+            builder.Services.AddControllers(options => options.OutputFormatters.RemoveType<HttpNoContentOutputFormatter>())
+                .AddNewtonsoftJson(options => options.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Ignore);
+
+            var app = builder.Build();
+            using (var scope = app.Services.CreateScope())
+            {
+                scope.ServiceProvider.GetRequiredService<EFGCMSContext>().Database.EnsureCreated();
+            }
+            app.MapControllers();
+            app.Run();
+        }
+    }
+}
