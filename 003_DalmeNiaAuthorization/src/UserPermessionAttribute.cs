@@ -18,6 +18,8 @@ namespace DalmeNia.Authorization
         public int? UserId { get; set; }
 
         public PermessionsEnum Permessions { get; set; }
+        // The attribute is one instance for every request: a page id read from a request must be read again on the next.
+        private readonly bool _pageIdFromRequest;
 
         private readonly ApplicationDbContext _context;
         protected IHttpContextAccessor _contextAccessor;
@@ -38,6 +40,7 @@ namespace DalmeNia.Authorization
         public UserPermessionAttribute(PermessionsEnum permessionsEnum)
         {
             PageId = null;
+            _pageIdFromRequest = true;
             Permessions = permessionsEnum;
 
             var builder = new ConfigurationBuilder()
@@ -57,7 +60,7 @@ namespace DalmeNia.Authorization
             var roleId = new SessionManager(_contextAccessor).GetCurrentUser()?.RoleId;
             if (UserId != null && UserId > 0)
             {
-                if (PageId == null || PageId <= 0)
+                if (_pageIdFromRequest || PageId == null || PageId <= 0)
                 {
                     if (context.HttpContext.Request.QueryString.HasValue)
                     {

@@ -28,12 +28,13 @@ namespace ClientCMS.Tests
             Environment.SetEnvironmentVariable("ConnectionStrings__DefaultConnection", "Data Source=" + _databasePath);
         }
 
-        /// <summary>Puts rows in straight through EFGCMSContext.</summary>
+        /// <summary>Puts rows in straight through EFGCMSContext (making the schema where the program does not).</summary>
         public void Seed(params object[] rows)
         {
             using (var scope = Services.CreateScope())
             {
                 var context = scope.ServiceProvider.GetRequiredService<EFGCMSContext>();
+                context.Database.EnsureCreated();
                 context.AddRange(rows);
                 context.SaveChanges();
             }
