@@ -137,13 +137,7 @@ namespace ClientCMS.Business.Backend.Pages
 
         public Page Preview(int pageId, string modelString, string objectPar)
         {
-            var page = _context.Page
-                .AsNoTracking()
-                .Include(p => p.Sections.Where(s => s.IsDeleted == 0).OrderBy(s => s.Order))
-                    .ThenInclude(s => s.SectionType)
-                .Include(p => p.Sections.Where(s => s.IsDeleted == 0).OrderBy(s => s.Order))
-                    .ThenInclude(s => s.SectionDataCarriers.Where(c => c.IsActive == 1 && c.IsDeleted == 0))
-                    .ThenInclude(c => c.Items.Where(i => i.IsDeleted == 0))
+            var page = Corporate.Home.HomeControllerBusiness.WithContent(_context.Page.AsNoTracking())
                 .FirstOrDefault(p => p.Id == pageId && p.IsDeleted == 0);
 
             if (page == null)

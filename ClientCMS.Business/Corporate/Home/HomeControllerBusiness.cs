@@ -44,7 +44,13 @@ namespace ClientCMS.Business.Corporate.Home
 
         private IQueryable<Page> PagesWithContent()
         {
-            return _context.Page
+            return WithContent(_context.Page);
+        }
+
+        /// <summary>Loads live sections by Order with their SectionType, and their active live records with live items.</summary>
+        internal static IQueryable<Page> WithContent(IQueryable<Page> pages)
+        {
+            return pages
                 .Include(p => p.Sections.Where(s => s.IsDeleted == 0).OrderBy(s => s.Order))
                     .ThenInclude(s => s.SectionType)
                 .Include(p => p.Sections.Where(s => s.IsDeleted == 0).OrderBy(s => s.Order))
