@@ -33,6 +33,11 @@ namespace ClientCMS.Data
         public DbSet<UserPermession> UserPermession { get; set; }
         public DbSet<price_history> price_history { get; set; }
 
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+        {
+            optionsBuilder.AddInterceptors(SqliteLowerInterceptor.Instance);
+        }
+
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             modelBuilder.Entity<DataTypeGroup>().HasData(

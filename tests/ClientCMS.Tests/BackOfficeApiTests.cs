@@ -169,7 +169,7 @@ namespace ClientCMS.Tests
             {
                 Assert.True(await Is("Job/Add", new { Title = title, Description = "d", ExpiryDate = DateTime.Today.AddDays(title == "Job C" ? -2 : 9) }));
             }
-            var page = await Api("Job/GetJobs", new { Jobname = "Job ", jtStartIndex = 1, jtPageSize = 2, jtSorting = "Title DESC" });
+            var page = await Api("Job/GetJobs", new { Jobname = "jOB ", jtStartIndex = 1, jtPageSize = 2, jtSorting = "Title DESC" });
             Assert.Equal(new[] { "Job B", "Job A" }, page.Select(j => (string)j["title"]));
             Assert.Equal(new[] { "Job C" }, (await Api("Job/GetListOfExpJob")).Select(j => (string)j["title"]).Where(t => t.StartsWith("Job ")));
 
@@ -272,7 +272,7 @@ namespace ClientCMS.Tests
             await AddPage("Pg a", await AddLanguage("pz"));
             Func<object, Task<string[]>> names = async body => (await Api("Pages/GetPages", body)).Select(p => (string)p["name"]).ToArray();
 
-            Assert.Equal(new[] { "Pg c", "Pg b" }, await names(new { LangId = language, Pagename = "Pg", jtStartIndex = 0, jtPageSize = 2, jtSorting = "Name DESC" }));
+            Assert.Equal(new[] { "Pg c", "Pg b" }, await names(new { LangId = language, Pagename = "pG", jtStartIndex = 0, jtPageSize = 2, jtSorting = "Name DESC" }));
             Assert.Equal(new[] { "Pg c" }, await names(new { LangId = language, Pagename = "Pg", jtStartIndex = 2, jtPageSize = 2, jtSorting = "Name ASC" }));
             Assert.Equal(4, (await names(new { LangId = 0, Pagename = "Pg ", jtStartIndex = 0, jtPageSize = 10 })).Length);
             Assert.Single(await Api("Pages/GetListOfDistinctPages"), p => (string)p["name"] == "Pg a");

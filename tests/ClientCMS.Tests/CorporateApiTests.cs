@@ -109,7 +109,7 @@ namespace ClientCMS.Tests
             Assert.Equal(new[] { "Board", "Results Q2" }, all["news"].Select(n => (string)n["title"]));
             Assert.Equal("Results Q1", (string)Assert.Single((await search(new { Language = "en-n", SectiontypeId = type.Id, Page = 2, PageSize = 2 }))["news"])["title"]);
             Assert.Equal(1, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, Year = 2024, Page = 1, PageSize = 9 }))["totalCount"]);
-            Assert.Equal(2, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, News = "Results", Page = 1, PageSize = 9 }))["totalCount"]);
+            Assert.Equal(2, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, News = "rESULTS", Page = 1, PageSize = 9 }))["totalCount"]);
             Assert.Equal(2, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, Country = "Egypt", Page = 1, PageSize = 9 }))["totalCount"]);
             Assert.Equal(0, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id + 1, Page = 1, PageSize = 9 }))["totalCount"]);
             Assert.Equal(JTokenType.Null, (await _api.Post("api/Account/SearchCorporateNews", "")).Type);
@@ -123,10 +123,10 @@ namespace ClientCMS.Tests
                 new Job { Title = "Clerk", Description = "Finance", ExpiryDate = DateTime.Today.AddDays(-1) },
                 new Job { Title = "Auditor", Description = "Finance", ExpiryDate = DateTime.Today.AddDays(5), IsDeleted = 1 });
 
-            var found = await _api.Post("api/Account/SearchJobs", new { searchKeyword = "Finance", Page = 1, PageSize = 1 });
+            var found = await _api.Post("api/Account/SearchJobs", new { searchKeyword = "fINANCE", Page = 1, PageSize = 1 });
             Assert.Equal(2, (int)found["totalCount"]);
             Assert.Equal("Engineer", (string)Assert.Single(found["jobs"])["title"]);
-            var secondPage = await _api.Post("api/Account/SearchJobs", new { searchKeyword = "Analyst", Page = 1, PageSize = 5 });
+            var secondPage = await _api.Post("api/Account/SearchJobs", new { searchKeyword = "aNALYST", Page = 1, PageSize = 5 });
             Assert.Equal("Analyst", (string)Assert.Single(secondPage["jobs"])["title"]);
             Assert.Equal("Analyst", (string)(await _api.Post("api/Account/SingleJob", new { Id = analyst.Id }))["title"]);
         }

@@ -26,7 +26,7 @@ namespace ClientCMS.Business.Backend.Jobs
             IQueryable<Job> jobs = _context.Job.Where(j => j.IsDeleted == 0);
             if (!string.IsNullOrEmpty(name))
             {
-                jobs = jobs.Where(j => j.Title.Contains(name));
+                jobs = jobs.Where(j => j.Title.ToLower().Contains(name.ToLower()));
             }
             IQueryable<JobsViewModelForJT> projection = jobs.Select(j => new JobsViewModelForJT
             {

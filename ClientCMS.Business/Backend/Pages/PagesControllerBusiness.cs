@@ -41,7 +41,7 @@ namespace ClientCMS.Business.Backend.Pages
             }
             if (!string.IsNullOrEmpty(name))
             {
-                query = query.Where(p => p.Name.Contains(name));
+                query = query.Where(p => p.Name.ToLower().Contains(name.ToLower()));
             }
 
             var projected = query.Select(p => new PageViewModelForJT

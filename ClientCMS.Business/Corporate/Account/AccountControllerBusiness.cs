@@ -91,7 +91,7 @@ namespace ClientCMS.Business.Corporate.Account
             }
             if (!string.IsNullOrEmpty(news))
             {
-                query = query.Where(d => d.Title.Contains(news));
+                query = query.Where(d => d.Title.ToLower().Contains(news.ToLower()));
             }
             if (!string.IsNullOrEmpty(country))
             {
@@ -117,7 +117,7 @@ namespace ClientCMS.Business.Corporate.Account
                 .Where(j => j.IsDeleted == 0 && j.ExpiryDate >= today);
             if (!string.IsNullOrEmpty(keyword))
             {
-                query = query.Where(j => j.Title.Contains(keyword) || j.Description.Contains(keyword));
+                query = query.Where(j => j.Title.ToLower().Contains(keyword.ToLower()) || j.Description.ToLower().Contains(keyword.ToLower()));
             }
 
             JobSearchViewModel result = new JobSearchViewModel();
