@@ -18,10 +18,7 @@ namespace DalmeNia.Authorization
         public int? UserId { get; set; }
 
         public PermessionsEnum Permessions { get; set; }
-        // The attribute is one instance for every request: a page id read from a request must be read again on the next.
-        private readonly bool _pageIdFromRequest;
 
-        private readonly ApplicationDbContext _context;
         protected IHttpContextAccessor _contextAccessor;
         private IConfiguration Configuration { get; set; }
         public UserPermessionAttribute(PagesEnum pageId, PermessionsEnum permessionsEnum)
@@ -34,13 +31,10 @@ namespace DalmeNia.Authorization
                 .AddEnvironmentVariables();
 
             Configuration = builder.Build();
-            _context = new ApplicationDbContext();
-            _context.Configuration = Configuration;
         }
         public UserPermessionAttribute(PermessionsEnum permessionsEnum)
         {
             PageId = null;
-            _pageIdFromRequest = true;
             Permessions = permessionsEnum;
 
             var builder = new ConfigurationBuilder()
@@ -48,50 +42,45 @@ namespace DalmeNia.Authorization
                 .AddEnvironmentVariables();
 
             Configuration = builder.Build();
-            _context = new ApplicationDbContext();
-            _context.Configuration = Configuration;
         }
 
         public void OnAuthorization(AuthorizationFilterContext context)
         {
             _contextAccessor = new HttpContextAccessor();
             var messages = 0;
-            UserId = new SessionManager(_contextAccessor).GetCurrentUser()?.Id;
+            // The attribute is one instance for every request: what a request reads stays in locals.
+            var userId = new SessionManager(_contextAccessor).GetCurrentUser()?.Id;
             var roleId = new SessionManager(_contextAccessor).GetCurrentUser()?.RoleId;
-            if (UserId != null && UserId > 0)
+            var pageId = PageId;
+            if (userId != null && userId > 0)
             {
-                if (_pageIdFromRequest || PageId == null || PageId <= 0)
+                if (pageId == null || pageId <= 0)
                 {
-                    if (context.HttpContext.Request.QueryString.HasValue)
+                    if (!context.RouteData.Values.ContainsKey("id") && context.HttpContext.Request.Query.ContainsKey("id"))
                     {
-                        // form url get 
-                        var queryParms = context.HttpContext.Request.QueryString.Value.Split('=').Length;
-                        int.TryParse(context.HttpContext.Request.QueryString.Value.Split('=')[queryParms - 1].ToString(), out messages);
-                        PageId = messages;
-                        if (PageId == 0)
-                        {
-                            int.TryParse(context.HttpContext.Request.QueryString.Value.Split('=')[1].Split("&")[0].ToString(), out messages);
-                            PageId = messages;
-                        }
+                        // form url get: the id that the action is given
+                        int.TryParse(context.HttpContext.Request.Query["id"], out messages);
+                        pageId = messages;
                     }
                     else
                     {
                         // Controllers
                         var urlparms = context.HttpContext.Request.Path.Value.Split('/').Length;
                         int.TryParse(context.HttpContext.Request.Path.Value.Split('/')[urlparms - 1].ToString(), out messages);
-                        PageId = messages;
+                        pageId = messages;
                     }
                 }
+                using var dbContext = new ApplicationDbContext { Configuration = Configuration };
 
                 //permessions check
                 if (Permessions == PermessionsEnum.CanView)
                 {
-                    bool permessions = _context.RolePermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanView == 1 && s.RoleId == roleId).Any();
-                    var permessionsUser = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.User.Id == UserId).Any();
+                    bool permessions = dbContext.RolePermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanView == 1 && s.RoleId == roleId).Any();
+                    var permessionsUser = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.User.Id == userId).Any();
 
                     if (permessionsUser)
                     {
-                        permessions = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanView == 1 && s.User.Id == UserId).Any();
+                        permessions = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanView == 1 && s.User.Id == userId).Any();
                     }
                     if (!permessions)
                     {
@@ -101,13 +90,13 @@ namespace DalmeNia.Authorization
                 }
                 else if (Permessions == PermessionsEnum.CandAdd)
                 {
-                    bool permessions = _context.RolePermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanAdd == 1 && s.RoleId == roleId)
+                    bool permessions = dbContext.RolePermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanAdd == 1 && s.RoleId == roleId)
                         .Any();
-                    var permessionsUser = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.User.Id == UserId).Any();
+                    var permessionsUser = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.User.Id == userId).Any();
 
                     if (permessionsUser)
                     {
-                        permessions = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanAdd == 1 && s.User.Id == UserId)
+                        permessions = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanAdd == 1 && s.User.Id == userId)
                             .Any();
                     }
                     if (!permessions)
@@ -118,13 +107,13 @@ namespace DalmeNia.Authorization
                 }
                 else if (Permessions == PermessionsEnum.CandDelete)
                 {
-                    bool permessions = _context.RolePermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanDelete == 1 && s.RoleId == roleId)
+                    bool permessions = dbContext.RolePermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanDelete == 1 && s.RoleId == roleId)
                         .Any();
-                    var permessionsUser = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.User.Id == UserId).Any();
+                    var permessionsUser = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.User.Id == userId).Any();
 
                     if (permessionsUser)
                     {
-                        permessions = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanDelete == 1 && s.User.Id == UserId)
+                        permessions = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanDelete == 1 && s.User.Id == userId)
                             .Any();
                     }
                     if (!permessions)
@@ -135,13 +124,13 @@ namespace DalmeNia.Authorization
                 }
                 else if (Permessions == PermessionsEnum.CandEdit)
                 {
-                    var permessions = _context.RolePermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanEdit == 1 && s.RoleId == roleId)
+                    var permessions = dbContext.RolePermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanEdit == 1 && s.RoleId == roleId)
                         .Any();
-                    var permessionsUser = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.User.Id == UserId).Any();
+                    var permessionsUser = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.User.Id == userId).Any();
 
                     if (permessionsUser)
                     {
-                        permessions = _context.UserPermession.Where(s => s.PageId == PageId && s.IsDeleted != 1 && s.CanEdit == 1 && s.User.Id == UserId)
+                        permessions = dbContext.UserPermession.Where(s => s.PageId == pageId && s.IsDeleted != 1 && s.CanEdit == 1 && s.User.Id == userId)
                             .Any();
                     }
                     if (!permessions)

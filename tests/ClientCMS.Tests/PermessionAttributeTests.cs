@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ClientCMS.Data.Models.POCO;
@@ -70,6 +71,16 @@ namespace ClientCMS.Tests
             Assert.Equal(401, (int)(await editor.GetAsync("Pages/Edit?id=1")).StatusCode);
             Assert.Equal("Editing page 2", await (await editor.GetAsync("Pages/Edit?id=2")).Content.ReadAsStringAsync());
             Assert.Equal(401, (int)(await editor.GetAsync("Pages/Edit/1")).StatusCode);
+            Assert.Equal(401, (int)(await editor.GetAsync("Pages/Edit/1?x=2")).StatusCode);
+            Assert.Equal(401, (int)(await editor.GetAsync("Pages/Edit?id=1&x=2")).StatusCode);
+        }
+
+        [Fact]
+        public async Task ConcurrentRequestsAreEachCheckedForTheirOwnPage()
+        {
+            var editor = await SignIn("editor");
+            var codes = await Task.WhenAll(Enumerable.Range(0, 100).Select(async i => (int)(await editor.GetAsync("Pages/Edit/" + (i % 2 + 1))).StatusCode));
+            Assert.Equal(Enumerable.Range(0, 100).Select(i => i % 2 == 0 ? 401 : 200), codes);
         }
     }
 }
