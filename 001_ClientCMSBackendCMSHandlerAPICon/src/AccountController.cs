@@ -29,6 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }

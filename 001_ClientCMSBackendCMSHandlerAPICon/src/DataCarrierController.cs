@@ -29,6 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -46,6 +47,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -63,6 +65,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -80,6 +83,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -98,6 +102,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -115,6 +120,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -132,6 +138,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -149,6 +156,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -166,6 +174,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -183,6 +192,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }

@@ -29,6 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -46,6 +47,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -63,6 +65,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -80,6 +83,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -97,6 +101,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -114,6 +119,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }

@@ -29,6 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -47,6 +48,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -64,6 +66,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -81,6 +84,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -97,6 +101,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -114,6 +119,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }

@@ -31,6 +31,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -50,6 +51,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -67,6 +69,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -84,6 +87,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -102,6 +106,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -119,6 +124,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -136,6 +142,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -152,6 +159,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }
@@ -169,6 +177,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(Result);
         }

@@ -8,8 +8,7 @@ using System.Collections.Generic;
 namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 {
     /// <summary>
-    /// Every action here catches any exception and still returns 200, so callers learn of a failure
-    /// only from the null or false body.
+    /// Every action here passes any exception on, so a failure answers 500, not a null or false body.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Language")]
@@ -28,8 +27,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguage()
         {
-            // This stays null when the lookup throws, so the client gets 200 with a null body, not
-            // an empty list.
             var result = (List<Language>)null;
 
             try
@@ -37,7 +34,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.GetListOfLanguage();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -48,7 +45,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguageDistinct()
         {
-            // Null on failure, the same as the plain list.
             var result = (List<Language>)null;
 
             try
@@ -58,7 +54,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // expects.
                 result = languageBS.GetListOfLanguageDistinct();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -69,8 +65,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Add([FromBody] Language language)
         {
-            // False covers both a rejected add and an exception, and the response does not tell
-            // them apart.
+            // False means a rejected add.
             bool result = false;
 
             try
@@ -78,7 +73,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Add(language);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -89,16 +84,15 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetById([FromBody] BasicParamters basicParamters)
         {
-            // Null means either no language with this id or a failed lookup.
+            // Null means no language with this id.
             Language result = null;
             try
             {
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
-                // A body without the parameters object throws here, inside the try, and ends as a
-                // null result.
+                // A body without the parameters object throws here, and the call answers 500.
                 result = languageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -109,14 +103,14 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Edit([FromBody] Language language)
         {
-            // The client gets false both when the update is refused and when it throws.
+            // The client gets false when the update is refused.
             bool result = false;
             try
             {
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Update(language);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -127,8 +121,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult IsExist([FromBody] BasicParamters basicParamters)
         {
-            // False both when the id is absent and when the check throws, so a false result does
-            // not prove the id is free.
+            // False when the id is absent.
             bool result = false;
 
             try
@@ -136,7 +129,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
 
@@ -147,8 +140,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
-            // The business layer returns a string, not a bool. Null here means the call threw, and
-            // the client reads any other value.
+            // The business layer returns a string, not a bool, and the client reads it.
             var result = (string)null;
 
             try
@@ -156,7 +148,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }

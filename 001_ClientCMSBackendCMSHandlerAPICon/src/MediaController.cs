@@ -8,8 +8,7 @@ using System;
 namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 {
     /// <summary>
-    /// Add and Edit start from an empty Medium, so a failure returns an empty object, not null.
-    /// Callers must check its fields.
+    /// A failure passes the exception on and answers 500.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Media")]
@@ -23,14 +22,13 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Add([FromBody] Medium medium)
         {
-            // Stays as this empty object if Add throws.
             Medium result = new Medium();
             try
             {
                 MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
                 result = manuBusiness.Add(medium);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -41,7 +39,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetByFilename([FromBody] BasicParamtersString basicParamtersString)
         {
-            // Null means no match or a failed lookup.
+            // Null means no match.
             var result = (Medium)null;
 
             try
@@ -50,7 +48,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // Only the Value field of the request body is passed on.
                 result = manuBusiness.GetByFilename(basicParamtersString.Value);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -61,8 +59,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetImageMediaType()
         {
-            // Takes no input and returns the media type record for images. Null if the lookup
-            // throws.
+            // Takes no input and returns the media type record for images.
             var result = (MediaType)null;
 
             try
@@ -70,7 +67,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.GetImageMediaType();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -81,14 +78,13 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Edit([FromBody] Medium medium)
         {
-            // Same empty-object default as Add, so a failed update still returns an object.
             Medium result = new Medium();
             try
             {
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.Update(medium);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -99,7 +95,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult IsExist([FromBody] BasicParamters basicParamters)
         {
-            // False means either no medium with this id or a failed check.
+            // False means no medium with this id.
             bool result = false;
 
             try
@@ -107,7 +103,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -127,7 +123,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result=mediaBP.IsExistMediaType(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }

@@ -10,8 +10,7 @@ using System.Collections.Generic;
 namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 {
     /// <summary>
-    /// Every action returns 200 with the default value (null or false) when the business call
-    /// throws.
+    /// Every action answers 500 when the business call throws.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Menu")]
@@ -28,7 +27,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguage()
         {
-            // Null when the lookup throws.
             var result = (List<Menu>)null;
 
             try
@@ -36,7 +34,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.GetListOfMenu();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -47,7 +45,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Add([FromBody] Menu menu)
         {
-            // False means rejected or failed, and the response does not tell them apart.
+            // False means rejected.
             bool result = false;
 
             try
@@ -55,7 +53,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.Add(menu);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -66,7 +64,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetById([FromBody] BasicParamters basicParamters)
         {
-            // Null for a missing id or a failed lookup.
+            // Null for a missing id.
             Menu result = null;
 
             try
@@ -74,7 +72,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -85,7 +83,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Edit([FromBody] Menu menu)
         {
-            // False covers both a refused update and an exception.
+            // False means a refused update.
             bool result = false;
 
             try
@@ -93,7 +91,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.Update(menu);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -104,7 +102,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult IsExist([FromBody] BasicParamters basicParamters)
         {
-            // False for an absent id or a failed check.
+            // False for an absent id.
             bool result = false;
 
             try
@@ -112,7 +110,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness languageBS = new MenusControllerBusiness(this.Context);
                 result = languageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -137,7 +135,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // is no id yet.
                 result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -148,7 +146,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult MenuTitleIsExistForEdit([FromBody] BasicParamtersString basicParamtersString)
         {
-            // True means the title exists, so false is also what a failed check returns.
+            // True means the title exists.
             bool result = false;
 
             try
@@ -158,7 +156,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // from other menus with the same title.
                 result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value, basicParamtersString.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
 
@@ -181,7 +179,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // Validity depends on the language and location pair in the request.
                 result = menusControllerBusiness.MenuIsVaild(menuIsVaildParamters.LanguageId, menuIsVaildParamters.Location);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
 
@@ -201,7 +199,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
                 result = menusControllerBusiness.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }

@@ -8,8 +8,8 @@ using System;
 namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 {
     /// <summary>
-    /// The string results of these actions come straight from the business layer, and null means
-    /// the call threw.
+    /// The string results of these actions come straight from the business layer; a call that
+    /// throws answers 500.
     /// </summary>
     [Produces("application/json")]
     [Route("api/MenuItems")]
@@ -23,7 +23,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetAllPages([FromBody] BasicParamters basicParamters)
         {
-            // Null when the lookup throws.
             var result = (MenuItemViewModel)null;
             try
             {
@@ -32,7 +31,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // The Id in the body is passed to GetAllPages as its only argument.
                 result = menuItemsBS.GetAllPages(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -43,14 +42,14 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Add([FromBody] MenuItem menuItem)
         {
-            // Add returns a string, not a bool or entity. Null here means the call threw.
+            // Add returns a string, not a bool or entity.
             var result = (string)null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Add(menuItem);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -61,14 +60,14 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetById([FromBody] BasicParamters basicParamters)
         {
-            // Null for a missing id or a failed lookup.
+            // Null for a missing id.
             var result = (MenuItem)null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -79,7 +78,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Edit([FromBody] MenuItem menuItem)
         {
-            // Null means the edit threw. Any other value is what the business layer returned.
+            // The value is what the business layer returned.
             var result = (string)null;
 
             try
@@ -87,7 +86,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Edit(menuItem);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -98,7 +97,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
-            // Null means the delete threw.
             var result = (string)null;
 
             try
@@ -106,7 +104,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -121,14 +119,13 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult UpdateOrder([FromBody] MenuItemOrederViewModel menuItemOrederViewModel)
         {
-            // Null when the reorder throws.
             var result = (string)null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.UpdateMenuItemOrder(menuItemOrederViewModel);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }

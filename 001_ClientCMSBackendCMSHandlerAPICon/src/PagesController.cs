@@ -11,7 +11,7 @@ using System.Collections.Generic;
 namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 {
     /// <summary>
-    /// Every action returns 200 with its default value when the business call throws.
+    /// Every action answers 500 when the business call throws.
     /// </summary>
     [Produces("application/json")]
 
@@ -21,7 +21,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public PagesController(EFGCMSContext context) : base(context) { }
 
         /// <summary>
-        /// Takes no input. Null on failure.
+        /// Takes no input.
         /// </summary>
         [HttpPost]
         [Route("GetListOfDistinctPages")]
@@ -29,7 +29,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfDistinctPages()
         {
-            // Null when the query throws.
             var result = (List<Page>)null;
 
             try
@@ -37,7 +36,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetListOfDistinctPages();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -52,7 +51,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetPages([FromBody] PageSearchJtableParamters pageSearchJtableParamters)
         {
-            // Null on failure, not an empty page.
             var result = (List<PageViewModelForJT>)null;
 
             try
@@ -61,7 +59,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // The language id and page name act as filters next to the paging values.
                 result = pageBS.GetPages(pageSearchJtableParamters.LangId, pageSearchJtableParamters.Pagename, pageSearchJtableParamters.jtStartIndex, pageSearchJtableParamters.jtPageSize, pageSearchJtableParamters.jtSorting);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -72,14 +70,14 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetById([FromBody] BasicParamters basicParamters)
         {
-            // Null for a missing id or a failed lookup.
+            // Null for a missing id.
             Page result = null;
             try
             {
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -90,15 +88,13 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Add([FromBody] PageViewModel pageViewModel)
         {
-            // Starts as an empty BasicParamtersString, so a failed Add returns an object with
-            // default fields, not null.
             BasicParamtersString result = new BasicParamtersString();
             try
             {
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.Add(pageViewModel);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -109,7 +105,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Edit([FromBody] PageViewModel pageViewModel)
         {
-            // False covers both a refused edit and an exception.
+            // False means a refused edit.
             bool result = false;
             try
             {
@@ -117,7 +113,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                  result = pageBS.Edit(pageViewModel);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -128,7 +124,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
-            // Delete returns a string. Null means the call threw.
+            // Delete returns a string.
             var result = (string)null;
 
             try
@@ -136,7 +132,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -150,7 +146,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult UpdateOrder([FromBody] UpdateOrderParamters updateOrderParamters)
         {
-            // False also covers an exception during the reorder.
             bool result = false;
             try
             {
@@ -159,7 +154,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                  result =  pageBS.UpdateOrder(updateOrderParamters.Items);
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -171,7 +166,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult IsExist([FromBody] BasicParamters basicParamters)
         {
-            // False for an absent id or a failed check.
+            // False for an absent id.
             bool result = false;
 
 
@@ -180,7 +175,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -194,7 +189,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Preview([FromBody] PagePreviewParamters pagePreviewParamters)
         {
-            // Null when the preview cannot be built or the call throws.
+            // Null when the preview cannot be built.
             var result = (Page)null;
             try
             {
@@ -202,7 +197,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 result = pageBS.Preview(pagePreviewParamters.PageId, pagePreviewParamters.previewModelstring, pagePreviewParamters.objectPar);
 
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -216,7 +211,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetPagesWithPermessions([FromBody] UserRolePermessionsParamters userRolePermessionsParamters)
         {
-            // Null on failure, not an empty list.
             List<Page> result = null;
             try
             {
@@ -224,13 +218,13 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetPagesWithRolePermession(userRolePermessionsParamters.Id, userRolePermessionsParamters.IsEditMode);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
 
         /// <summary>
-        /// Takes no input and returns every page. Null on failure.
+        /// Takes no input and returns every page.
         /// </summary>
         [HttpPost]
         [Route("AllPage")]
@@ -245,7 +239,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.AllPage();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }
@@ -260,7 +254,6 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetPagesWithUserPermession([FromBody] UserRolePermessionsParamters userRolePermessionsParamters)
         {
-            // Null on failure, not an empty list.
             List<Page> result = null;
             try
             {
@@ -268,7 +261,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetPagesWithUserPermession(userRolePermessionsParamters.Id, userRolePermessionsParamters.IsEditMode);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
 
             return Ok(result);
         }

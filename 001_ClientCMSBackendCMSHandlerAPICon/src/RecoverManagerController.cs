@@ -26,7 +26,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             try {
                 pageList = new RecoverManagerControllerBusiness(Context).GetDeletedPages();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(pageList);
         }
         [HttpPut("RecoverPage")]
@@ -39,7 +39,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isRecover = new RecoverManagerControllerBusiness(Context).RecoverPage(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isRecover);
         }
         /// <summary>
@@ -56,7 +56,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionList = new RecoverManagerControllerBusiness(Context).GetDeletedSections();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionList);
         }
         [HttpPut("RecoverSections")]
@@ -69,7 +69,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isRecover = new RecoverManagerControllerBusiness(Context).RecoverSections(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isRecover);
         }
         [HttpPost("GetDeletedItems")]
@@ -82,7 +82,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 itemList = new RecoverManagerControllerBusiness(Context).GetDeletedItems();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(itemList);
         }
         [HttpPut("RecoverItems")]
@@ -95,7 +95,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isRecover = new RecoverManagerControllerBusiness(Context).RecoverItems(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isRecover);
         }
     }

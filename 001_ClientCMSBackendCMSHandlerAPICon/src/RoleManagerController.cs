@@ -27,7 +27,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 RoleList = new RoleManagerControllerBusiness(Context).GetRoles();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(RoleList);
         }
         /// <summary>
@@ -45,7 +45,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isAdd = new RoleManagerControllerBusiness(Context).Add(roleViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isAdd);
         }
         [HttpPost("GetById")]
@@ -58,7 +58,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 role = new RoleManagerControllerBusiness(Context).GetById(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(role);
         }
         /// <summary>
@@ -76,7 +76,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isEdit = new RoleManagerControllerBusiness(Context).Edit(roleEditViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isEdit);
         }
         [HttpPost("RoleNameIsExist")]
@@ -89,7 +89,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new RoleManagerControllerBusiness(Context).RoleNameIsExist(basicParamtersString.Value);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isExist);
         }
         [HttpPost("RoleNameIsExistForEdit")]
@@ -102,7 +102,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new RoleManagerControllerBusiness(Context).RoleNameIsExistForEdit(basicParamtersString.Value, basicParamtersString.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isExist);
         }
         //Delete
@@ -116,7 +116,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 msg = new RoleManagerControllerBusiness(Context).Delete(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(msg);
         }
     }

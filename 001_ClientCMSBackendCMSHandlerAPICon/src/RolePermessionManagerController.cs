@@ -26,7 +26,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 rolePermessionModel = new RolePermessionMnagaerControllerBusiness(Context).GetRolePermessions(userRolePermessionsParamters.Id, userRolePermessionsParamters.IsEditMode);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(rolePermessionModel);
         }
         [HttpPost("Add")]
@@ -39,7 +39,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isAdd = new RolePermessionMnagaerControllerBusiness(Context).Add(rolePermessionModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isAdd);
         }
         [HttpPut("Edit")]
@@ -52,7 +52,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isEdit = new RolePermessionMnagaerControllerBusiness(Context).Edit(rolePermessionModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isEdit);
         }
         [HttpPost("CheckRolePermession")]
@@ -65,7 +65,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isHasPermession = new RolePermessionMnagaerControllerBusiness(Context).CheckRolePermession(rolePsermessionAttrParamters.PageIdPar.Value, rolePsermessionAttrParamters.Permession, rolePsermessionAttrParamters.RoleId.Value);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isHasPermession);
         }
 

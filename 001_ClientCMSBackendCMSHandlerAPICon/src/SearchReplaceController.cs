@@ -25,7 +25,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSucess = new SearchReplaceControllerBusiness(Context).SearchAndReplace(search);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isSucess);
         }
     }

@@ -29,7 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionList = new SectionControllerBusiness(Context).AllSection();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionList);
         }
         /// <summary>
@@ -47,7 +47,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isDelete =new SectionControllerBusiness(Context).Delete(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isDelete);
         }
         [HttpDelete("DeleteSection")]
@@ -60,7 +60,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isDelete = new SectionControllerBusiness(Context).DeleteSection(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isDelete);
         }
         [HttpPost("UpdateSectionOrder")]
@@ -71,7 +71,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             var isEdit = false;
             try {
                 isEdit = new SectionControllerBusiness(Context).UpdateSectionOrder(updateOrderParamters.Items);
-            }catch(Exception) { }
+            }catch(Exception) { throw; }
             return Ok(isEdit);
         }
         /// <summary>
@@ -89,7 +89,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isAdd = new SectionControllerBusiness(Context).Add(sectionViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isAdd);
         }
         [HttpPost("GetById")]
@@ -102,7 +102,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 section = new SectionControllerBusiness(Context).GetById(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(section);
         }
         [HttpPost("IsExist")]
@@ -115,7 +115,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new SectionControllerBusiness(Context).IsExist(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isExist);
         }
         /// <summary>
@@ -133,7 +133,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isEdit = new SectionControllerBusiness(Context).Edit(sectionViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isEdit);
         }
     }

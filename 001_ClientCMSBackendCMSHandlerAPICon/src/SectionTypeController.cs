@@ -28,7 +28,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionTypeList = new SctionTypeControllerBusiness(Context).GetSectionTypes();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionTypeList);
         }
 
@@ -39,7 +39,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         {
             List<SelectListItem> dataGroupList = null;
             try { dataGroupList = new SctionTypeControllerBusiness(Context).GetDataGrpouList(); }
-            catch(Exception) { }
+            catch(Exception) { throw; }
             return Ok(dataGroupList);
         }
         [HttpDelete("Delete")]
@@ -52,7 +52,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 msg  = new SctionTypeControllerBusiness(Context).Delete(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(msg);
         }
         /// <summary>
@@ -69,7 +69,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             try {
                 sectionType = new SctionTypeControllerBusiness(Context).Add(sectionTypeViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionType);
         }
         /// <summary>
@@ -87,7 +87,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionType = new SctionTypeControllerBusiness(Context).GetById(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionType);
         }
         [HttpPost("IsExist")]
@@ -100,7 +100,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new SctionTypeControllerBusiness(Context).IsExist(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isExist);
         }
         /// <summary>
@@ -118,7 +118,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionType = new SctionTypeControllerBusiness(Context).Edit(sectionTypeViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionType);
         }
     }

@@ -27,7 +27,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionTypeItemList = new SectionTypeItemsControllerBusiness(Context).AllSectionTypeItem();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionTypeItemList);
         }
         [HttpDelete("Delete")]
@@ -40,7 +40,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isDelete = new SectionTypeItemsControllerBusiness(Context).Delete(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isDelete);
         }
         /// <summary>
@@ -58,7 +58,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isAdd = new SectionTypeItemsControllerBusiness(Context).Add(sectionTypeItemViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isAdd);
         }
         /// <summary>
@@ -76,7 +76,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 sectionTypeItem = new SectionTypeItemsControllerBusiness(Context).GetById(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(sectionTypeItem);
         }
         [HttpPost("IsExist")]
@@ -89,7 +89,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new SectionTypeItemsControllerBusiness(Context).IsExist(basicParamters.Id);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isExist);
         }
         /// <summary>
@@ -107,7 +107,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isEdit = new SectionTypeItemsControllerBusiness(Context).Edit(sectionTypeItemViewModel);
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return Ok(isEdit);
         }
     }

@@ -35,7 +35,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(listUsers);
@@ -55,7 +55,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isSuccessfull);
@@ -75,7 +75,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(user);
@@ -95,7 +95,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isSuccessfull);
@@ -115,7 +115,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);
@@ -135,7 +135,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);
@@ -156,7 +156,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);
@@ -176,7 +176,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);
@@ -196,7 +196,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(userName);
@@ -216,7 +216,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isSuccessfull);

@@ -35,7 +35,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isSuccessfull);
@@ -55,7 +55,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isSuccessfull);
@@ -75,7 +75,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);
@@ -95,7 +95,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
             return Ok(isExist);

@@ -54,6 +54,13 @@ namespace ClientCMS.Tests
             return text.Length == 0 ? JValue.CreateNull() : JToken.Parse(text);
         }
 
+        /// <summary>Answers the status code of a JSON call with an empty body, which leaves the action's parameter null.</summary>
+        public async Task<int> StatusOf(string method, string url)
+        {
+            var request = new HttpRequestMessage(new HttpMethod(method), url) { Content = new StringContent("", Encoding.UTF8, "application/json") };
+            return (int)(await CreateClient().SendAsync(request)).StatusCode;
+        }
+
         public Task<JToken> Post(string url, object body = null)
         {
             return Send(HttpMethod.Post, url, body);

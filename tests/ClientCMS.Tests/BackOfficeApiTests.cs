@@ -81,6 +81,7 @@ namespace ClientCMS.Tests
             Assert.Equal(JTokenType.Null, (await Api("Account/AuthenticateUser", new { Username = "sara", Password = "PW1" })).Type);
             await Delete("UserManager", await IdOf("UserManager/GetUsers", "userName", "sara"));
             Assert.Equal(JTokenType.Null, (await Api("Account/AuthenticateUser", new { Username = "sara", Password = "pw1" })).Type);
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Account/AuthenticateUser"));
         }
 
         [Fact]
@@ -113,6 +114,7 @@ namespace ClientCMS.Tests
             Assert.Equal("Long text", (string)await Delete("DataTypes", id));
             Assert.Equal("", (string)await Delete("DataTypes", id));
             Assert.False(await Is("DataTypes/Edit", new { Id = id, Name = "Again", DataTypeGroupId = 1 }, "PUT"));
+            Assert.Equal(500, await _api.StatusOf("DELETE", "api/DataTypes/Delete"));
         }
 
         [Fact]
@@ -219,6 +221,8 @@ namespace ClientCMS.Tests
             Assert.Equal(JTokenType.Null, (await Api("Media/GetByFilename", new { Value = "logo.png" })).Type);
             Assert.Equal(JTokenType.Null, (await Api("Media/Edit", new { Id = 999, FileName = "x" }, "PUT")).Type);
             Assert.True(await Is("Media/IsExist", new { Id = (int)medium["id"] }));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Media/Add"));
+            Assert.Equal(500, await _api.StatusOf("PUT", "api/Media/Edit"));
         }
 
         [Fact]
@@ -284,6 +288,11 @@ namespace ClientCMS.Tests
             Assert.Equal("Pg b2", (string)await Delete("Pages", ids[0]));
             Assert.Equal("", (string)await Delete("Pages", ids[0]));
             Assert.DoesNotContain(ids[0], (await Api("Pages/AllPage")).Select(p => (int)p["id"]));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Pages/Add"));
+            Assert.Equal(500, await _api.StatusOf("PUT", "api/Pages/Edit"));
+            Assert.Equal(500, await _api.StatusOf("PUT", "api/Pages/UpdateOrder"));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Pages/IsExist"));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Pages/GetById"));
         }
 
         [Fact]
