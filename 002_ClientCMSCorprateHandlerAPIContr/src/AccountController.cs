@@ -15,8 +15,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
 {
     /// <summary>
     /// Every action builds a new AccountControllerBusiness over the injected context; any exception
-    /// is swallowed and the action still answers 200 with a null body, so callers cannot tell
-    /// failure from no data.
+    /// is passed on and the action answers 500.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Account")]
@@ -41,7 +40,6 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetChartsData()
         {
-            // Stays null if the business call throws, and Ok(null) is then returned.
             List<ChartsDataModel> result = null;
             try
             {
@@ -49,6 +47,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -66,6 +65,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -83,6 +83,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -96,12 +97,12 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             CorporateNewsSearchResultViewModel result = null;
             try
             {
-                // A null request body makes this line throw; the catch turns that into a 200
-                // response with a null body.
+                // A null request body makes this line throw, and the call answers 500.
                 result = new AccountControllerBusiness(Context).SearchCorporateNews(corpSearchNewsParamaters.Country, corpSearchNewsParamaters.Year, corpSearchNewsParamaters.News, corpSearchNewsParamaters.Language, corpSearchNewsParamaters.SectiontypeId, corpSearchNewsParamaters.Page, corpSearchNewsParamaters.PageSize);
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -121,6 +122,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -134,11 +136,12 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             Job result = null;
             try
             {
-                // Only Id is read from the body; a missing body ends as a null result, not a 400.
+                // Only Id is read from the body; a missing body answers 500, not a 400.
                 result = new AccountControllerBusiness(Context).SingleJob(basicParamters.Id);
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }

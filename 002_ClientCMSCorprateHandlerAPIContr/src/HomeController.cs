@@ -12,8 +12,7 @@ using Microsoft.Extensions.Configuration;
 namespace ClientCMS.CorprateHandlerAPI.Controllers
 {
     /// <summary>
-    /// Page, item and market endpoints; errors are swallowed and reported as 200 with a null or
-    /// partial body.
+    /// Page, item and market endpoints; an error in a page or item lookup answers 500.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Home")]
@@ -36,11 +35,12 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             Page result = null;
             try
             {
-                // A null body throws on the Language access and yields a null result.
+                // A null body throws on the Language access, and the call answers 500.
                 result = new HomeControllerBusiness(Context).Index(homeIndexParamter.Language);
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -61,6 +61,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }
@@ -79,6 +80,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }

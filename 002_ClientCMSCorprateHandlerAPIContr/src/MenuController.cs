@@ -10,7 +10,7 @@ using Microsoft.Extensions.Configuration;
 namespace ClientCMS.CorprateHandlerAPI.Controllers
 {
     /// <summary>
-    /// Menu lookup by location and language; failures come back as 200 with a null body.
+    /// Menu lookup by location and language; failures answer 500.
     /// </summary>
     [Produces("application/json")]
     [Route("api/Menu")]
@@ -30,7 +30,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetMenu([FromBody] ClientCMS.Data.Models.MenuParamters menuParamters)
         {
-            // Remains null when GetMenu throws or when the body is null.
+            // Null when no menu matches.
             Menu result = null;
             try
             {
@@ -39,6 +39,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
             return Ok(result);
         }

@@ -54,6 +54,9 @@ namespace ClientCMS.Tests
             Assert.Equal(home.Id, (int)single["page"]["id"]);
             var inactive = await _api.Post("api/Home/Single", new { Language = "en-p", PageUrl = "home", ItemUrl = "off" });
             Assert.Equal(JTokenType.Null, inactive["item"].Type);
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Home/Index"));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Home/Pages"));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Home/Single"));
         }
 
         [Fact]
@@ -112,7 +115,7 @@ namespace ClientCMS.Tests
             Assert.Equal(2, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, News = "rESULTS", Page = 1, PageSize = 9 }))["totalCount"]);
             Assert.Equal(2, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id, Country = "Egypt", Page = 1, PageSize = 9 }))["totalCount"]);
             Assert.Equal(0, (int)(await search(new { Language = "en-n", SectiontypeId = type.Id + 1, Page = 1, PageSize = 9 }))["totalCount"]);
-            Assert.Equal(JTokenType.Null, (await _api.Post("api/Account/SearchCorporateNews", "")).Type);
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Account/SearchCorporateNews"));
         }
 
         [Fact]
@@ -129,6 +132,8 @@ namespace ClientCMS.Tests
             var secondPage = await _api.Post("api/Account/SearchJobs", new { searchKeyword = "aNALYST", Page = 1, PageSize = 5 });
             Assert.Equal("Analyst", (string)Assert.Single(secondPage["jobs"])["title"]);
             Assert.Equal("Analyst", (string)(await _api.Post("api/Account/SingleJob", new { Id = analyst.Id }))["title"]);
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Account/SearchJobs"));
+            Assert.Equal(500, await _api.StatusOf("POST", "api/Account/SingleJob"));
         }
 
         [Fact]
