@@ -34,7 +34,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.GetListOfLanguage();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -54,7 +54,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // expects.
                 result = languageBS.GetListOfLanguageDistinct();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -73,7 +73,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Add(language);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -92,7 +92,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // A body without the parameters object throws here, and the call answers 500.
                 result = languageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -110,7 +110,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Update(language);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -129,7 +129,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
 
@@ -148,7 +148,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 LanguagesControllerBusiness languageBS = new LanguagesControllerBusiness(this.Context);
                 result = languageBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }

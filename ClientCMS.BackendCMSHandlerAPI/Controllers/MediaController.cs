@@ -28,7 +28,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
                 result = manuBusiness.Add(medium);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -48,7 +48,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // Only the Value field of the request body is passed on.
                 result = manuBusiness.GetByFilename(basicParamtersString.Value);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -67,7 +67,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.GetImageMediaType();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -84,7 +84,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.Update(medium);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -103,7 +103,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result = mediaBP.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -123,7 +123,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 result=mediaBP.IsExistMediaType(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }

@@ -34,7 +34,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.GetListOfMenu();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -53,7 +53,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.Add(menu);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -72,7 +72,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -91,7 +91,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
                 result = laguageBS.Update(menu);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -110,7 +110,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness languageBS = new MenusControllerBusiness(this.Context);
                 result = languageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -135,7 +135,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // is no id yet.
                 result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -156,7 +156,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // from other menus with the same title.
                 result = menusControllerBusiness.MenuTitleIsExist(basicParamtersString.Value, basicParamtersString.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
 
@@ -179,7 +179,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // Validity depends on the language and location pair in the request.
                 result = menusControllerBusiness.MenuIsVaild(menuIsVaildParamters.LanguageId, menuIsVaildParamters.Location);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
 
@@ -199,7 +199,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
                 result = menusControllerBusiness.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }

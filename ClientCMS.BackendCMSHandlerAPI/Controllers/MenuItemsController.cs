@@ -31,7 +31,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // The Id in the body is passed to GetAllPages as its only argument.
                 result = menuItemsBS.GetAllPages(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -49,7 +49,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Add(menuItem);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -67,7 +67,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -86,7 +86,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Edit(menuItem);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -104,7 +104,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -125,7 +125,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
                 result = menuItemsBS.UpdateMenuItemOrder(menuItemOrederViewModel);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }

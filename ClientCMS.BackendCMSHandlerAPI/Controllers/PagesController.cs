@@ -36,7 +36,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetListOfDistinctPages();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -59,7 +59,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 // The language id and page name act as filters next to the paging values.
                 result = pageBS.GetPages(pageSearchJtableParamters.LangId, pageSearchJtableParamters.Pagename, pageSearchJtableParamters.jtStartIndex, pageSearchJtableParamters.jtPageSize, pageSearchJtableParamters.jtSorting);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -77,7 +77,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetById(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -94,7 +94,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.Add(pageViewModel);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -113,7 +113,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                  result = pageBS.Edit(pageViewModel);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -132,7 +132,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.Delete(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -154,7 +154,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                  result =  pageBS.UpdateOrder(updateOrderParamters.Items);
 
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -175,7 +175,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.IsExist(basicParamters.Id);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -197,7 +197,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 result = pageBS.Preview(pagePreviewParamters.PageId, pagePreviewParamters.previewModelstring, pagePreviewParamters.objectPar);
 
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -218,7 +218,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetPagesWithRolePermession(userRolePermessionsParamters.Id, userRolePermessionsParamters.IsEditMode);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -239,7 +239,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.AllPage();
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }
@@ -261,7 +261,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
                 result = pageBS.GetPagesWithUserPermession(userRolePermessionsParamters.Id, userRolePermessionsParamters.IsEditMode);
             }
-            catch (Exception ex) { throw; }
+            catch (Exception) { throw; }
 
             return Ok(result);
         }

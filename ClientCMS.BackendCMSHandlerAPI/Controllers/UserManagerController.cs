@@ -33,7 +33,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 listUsers = new UserManagerControllerBusiness(Context).GetUsers();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -53,7 +53,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSuccessfull = new UserManagerControllerBusiness(Context).Add(userViewModel);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -73,7 +73,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 user = new UserManagerControllerBusiness(Context).GetById(basicParamters.Id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -93,7 +93,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSuccessfull = new UserManagerControllerBusiness(Context).Edit(userEditViewModel);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -113,7 +113,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserManagerControllerBusiness(Context).UserNameIsExist(basicParamtersString.Value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -133,7 +133,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserManagerControllerBusiness(Context).EmailIsExist(basicParamtersString.Value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -154,7 +154,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserManagerControllerBusiness(Context).UserNameIsExistEdit(basicParamtersString.Value,basicParamtersString.Id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -174,7 +174,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserManagerControllerBusiness(Context).EmailIsExistEdit(basicParamtersString.Value, basicParamtersString.Id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -194,7 +194,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 userName = new UserManagerControllerBusiness(Context).Delete(basicParamters.Id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -214,7 +214,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSuccessfull = new UserManagerControllerBusiness(Context).EditProfile(userProfileEditViewModel);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }

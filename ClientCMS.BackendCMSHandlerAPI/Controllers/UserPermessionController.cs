@@ -33,7 +33,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSuccessfull = new UserPermessionManagmentControllerBusiness(Context).Add(userPermessionModel);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -53,7 +53,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isSuccessfull = new UserPermessionManagmentControllerBusiness(Context).Edit(userPermessionModel);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -73,7 +73,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserPermessionManagmentControllerBusiness(Context).CheckPageExistsForCurrentUser(userPermessionAttrParamter.PageId,userPermessionAttrParamter.UserId);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -93,7 +93,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             {
                 isExist = new UserPermessionManagmentControllerBusiness(Context).CheckUserPermession(userPermessionAttrParamter.PageId, userPermessionAttrParamter.Permession,userPermessionAttrParamter.UserId);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
