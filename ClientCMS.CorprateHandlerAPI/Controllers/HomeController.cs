@@ -104,8 +104,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
                 listValue.NameAr = "المشاعر ريت";
                 listValue.MarketTypeEn = "Real Estate";
                 listValue.MarketTypeAr = "العقارات";
-                // The explicit double casts have no effect; the literals are already double.
-                listValue.Value = (double)11.36;
+                listValue.Value = 11.36;
                 // The same date is set on every entry; update all three together when refreshing
                 // prices.
                 listValue.LastUpdateDate = new DateTime(2021, 7, 5);
@@ -116,7 +115,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
                 listValue.NameAr = "صندوق سيكو المالية لأسواق النقد";
                 listValue.MarketTypeEn = "Trade Finance";
                 listValue.MarketTypeAr = "التمويل التجاري";
-                listValue.Value = (double)11.3263;
+                listValue.Value = 11.3263;
                 listValue.LastUpdateDate = new DateTime(2021, 7, 5);
                 marketList.Add(listValue);
 
@@ -127,7 +126,7 @@ namespace ClientCMS.CorprateHandlerAPI.Controllers
                 // entries; the client receives them as given.
                 listValue.MarketTypeEn = "Sico Capital GCC Dividend Growth Fund";
                 listValue.MarketTypeAr = "صندوق سيكو المالية الخليجي لنمو الأرباح";
-                listValue.Value = (double)13.1639;
+                listValue.Value = 13.1639;
                 listValue.LastUpdateDate = new DateTime(2021, 7, 5);
                 marketList.Add(listValue);
                 #endregion
