@@ -27,7 +27,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguage()
         {
-            var result = (List<Language>)null;
+            List<Language> result = null;
 
             try
             {
@@ -45,7 +45,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguageDistinct()
         {
-            var result = (List<Language>)null;
+            List<Language> result = null;
 
             try
             {
@@ -141,7 +141,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
             // The business layer returns a string, not a bool, and the client reads it.
-            var result = (string)null;
+            string result = null;
 
             try
             {

@@ -40,7 +40,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult GetByFilename([FromBody] BasicParamtersString basicParamtersString)
         {
             // Null means no match.
-            var result = (Medium)null;
+            Medium result = null;
 
             try
             {
@@ -60,7 +60,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult GetImageMediaType()
         {
             // Takes no input and returns the media type record for images.
-            var result = (MediaType)null;
+            MediaType result = null;
 
             try
             {

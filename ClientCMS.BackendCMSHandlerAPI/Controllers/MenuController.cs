@@ -27,7 +27,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfLanguage()
         {
-            var result = (List<Menu>)null;
+            List<Menu> result = null;
 
             try
             {

@@ -23,7 +23,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetAllPages([FromBody] BasicParamters basicParamters)
         {
-            var result = (MenuItemViewModel)null;
+            MenuItemViewModel result = null;
             try
             {
 
@@ -43,7 +43,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult Add([FromBody] MenuItem menuItem)
         {
             // Add returns a string, not a bool or entity.
-            var result = (string)null;
+            string result = null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
@@ -61,7 +61,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult GetById([FromBody] BasicParamters basicParamters)
         {
             // Null for a missing id.
-            var result = (MenuItem)null;
+            MenuItem result = null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);
@@ -79,7 +79,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult Edit([FromBody] MenuItem menuItem)
         {
             // The value is what the business layer returned.
-            var result = (string)null;
+            string result = null;
 
             try
             {
@@ -97,7 +97,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
-            var result = (string)null;
+            string result = null;
 
             try
             {
@@ -119,7 +119,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult UpdateOrder([FromBody] MenuItemOrederViewModel menuItemOrederViewModel)
         {
-            var result = (string)null;
+            string result = null;
             try
             {
                 MenuItemsControllerBusiness menuItemsBS = new MenuItemsControllerBusiness(this.Context);

@@ -29,7 +29,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetListOfDistinctPages()
         {
-            var result = (List<Page>)null;
+            List<Page> result = null;
 
             try
             {
@@ -51,7 +51,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult GetPages([FromBody] PageSearchJtableParamters pageSearchJtableParamters)
         {
-            var result = (List<PageViewModelForJT>)null;
+            List<PageViewModelForJT> result = null;
 
             try
             {
@@ -125,7 +125,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult Delete([FromBody] BasicParamters basicParamters)
         {
             // Delete returns a string.
-            var result = (string)null;
+            string result = null;
 
             try
             {
@@ -190,7 +190,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         public IActionResult Preview([FromBody] PagePreviewParamters pagePreviewParamters)
         {
             // Null when the preview cannot be built.
-            var result = (Page)null;
+            Page result = null;
             try
             {
                 PagesControllerBusiness pageBS = new PagesControllerBusiness(this.Context);
@@ -232,7 +232,7 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         [ProducesResponseType(500)]
         public IActionResult AllPage()
         {
-            var result = (List<Page>)null;
+            List<Page> result = null;
 
             try
             {
