@@ -25,8 +25,8 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
             Medium result = new Medium();
             try
             {
-                MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
-                result = manuBusiness.Add(medium);
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
+                result = mediaBP.Add(medium);
             }
             catch (Exception) { throw; }
 
@@ -44,9 +44,9 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 
             try
             {
-                MediaControllerBusiness manuBusiness = new MediaControllerBusiness(this.Context);
+                MediaControllerBusiness mediaBP = new MediaControllerBusiness(this.Context);
                 // Only the Value field of the request body is passed on.
-                result = manuBusiness.GetByFilename(basicParamtersString.Value);
+                result = mediaBP.GetByFilename(basicParamtersString.Value);
             }
             catch (Exception) { throw; }
 

@@ -17,22 +17,18 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
     public class MenuController :BaseController
     {
         public MenuController(EFGCMSContext context) : base(context) { }
-        /// <summary>
-        /// The route is GetListOfMenu but the method is named GetListOfLanguage. Clients call it by
-        /// the route.
-        /// </summary>
         [HttpPost]
         [Route("GetListOfMenu")]
         [ProducesResponseType(200)]
         [ProducesResponseType(500)]
-        public IActionResult GetListOfLanguage()
+        public IActionResult GetListOfMenu()
         {
             List<Menu> result = null;
 
             try
             {
-                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
-                result = laguageBS.GetListOfMenu();
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.GetListOfMenu();
             }
             catch (Exception) { throw; }
 
@@ -50,8 +46,8 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 
             try
             {
-                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
-                result = laguageBS.Add(menu);
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.Add(menu);
             }
             catch (Exception) { throw; }
 
@@ -69,8 +65,8 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 
             try
             {
-                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
-                result = laguageBS.GetById(basicParamters.Id);
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.GetById(basicParamters.Id);
             }
             catch (Exception) { throw; }
 
@@ -88,8 +84,8 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 
             try
             {
-                MenusControllerBusiness laguageBS = new MenusControllerBusiness(this.Context);
-                result = laguageBS.Update(menu);
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.Update(menu);
             }
             catch (Exception) { throw; }
 
@@ -107,8 +103,8 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
 
             try
             {
-                MenusControllerBusiness languageBS = new MenusControllerBusiness(this.Context);
-                result = languageBS.IsExist(basicParamters.Id);
+                MenusControllerBusiness menusControllerBusiness = new MenusControllerBusiness(this.Context);
+                result = menusControllerBusiness.IsExist(basicParamters.Id);
             }
             catch (Exception) { throw; }
 
@@ -116,15 +112,11 @@ namespace ClientCMS.BackendCMSHandlerAPI.Controllers
         }
 
 
-        /// <summary>
-        /// The route is MenuTitleIsExist while the method is named IsExistForEdit. The route
-        /// decides which one the client calls.
-        /// </summary>
         [HttpPost]
         [Route("MenuTitleIsExist")]
         [ProducesResponseType(200)]
         [ProducesResponseType(500)]
-        public IActionResult IsExistForEdit([FromBody] BasicParamtersString basicParamtersString)
+        public IActionResult MenuTitleIsExist([FromBody] BasicParamtersString basicParamtersString)
         {
             bool result = false;
 
