@@ -47,7 +47,7 @@ namespace DalmeNia.Authorization
         public void OnAuthorization(AuthorizationFilterContext context)
         {
             _contextAccessor = new HttpContextAccessor();
-            var messages = 0;
+            var parsedPageId = 0;
             // The attribute is one instance for every request: what a request reads stays in locals.
             var userId = new SessionManager(_contextAccessor).GetCurrentUser()?.Id;
             var roleId = new SessionManager(_contextAccessor).GetCurrentUser()?.RoleId;
@@ -59,15 +59,15 @@ namespace DalmeNia.Authorization
                     if (!context.RouteData.Values.ContainsKey("id") && context.HttpContext.Request.Query.ContainsKey("id"))
                     {
                         // form url get: the id that the action is given
-                        int.TryParse(context.HttpContext.Request.Query["id"], out messages);
-                        pageId = messages;
+                        int.TryParse(context.HttpContext.Request.Query["id"], out parsedPageId);
+                        pageId = parsedPageId;
                     }
                     else
                     {
                         // Controllers
                         var urlparms = context.HttpContext.Request.Path.Value.Split('/').Length;
-                        int.TryParse(context.HttpContext.Request.Path.Value.Split('/')[urlparms - 1].ToString(), out messages);
-                        pageId = messages;
+                        int.TryParse(context.HttpContext.Request.Path.Value.Split('/')[urlparms - 1].ToString(), out parsedPageId);
+                        pageId = parsedPageId;
                     }
                 }
                 using var dbContext = new ApplicationDbContext { Configuration = Configuration };
