@@ -14,7 +14,7 @@ namespace ClientCMS.CorprateHandlerAPI
         {
             var builder = WebApplication.CreateBuilder(args);
             builder.Services.AddDbContext<EFGCMSContext>(options => options.UseSqlite(builder.Configuration.GetConnectionString("DefaultConnection")));
-            // The controllers answer Ok(null) when nothing is found or a call fails: keep that a 200 with a null body.
+            // The controllers answer Ok(null) when nothing is found: keep that a 200 with a null body.
             builder.Services.AddControllers(options => options.OutputFormatters.RemoveType<HttpNoContentOutputFormatter>())
                 .AddNewtonsoftJson(options => options.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Ignore);
             builder.Services.AddCors(options => options.AddPolicy("MyPolicy", policy => policy.AllowAnyOrigin().AllowAnyMethod().AllowAnyHeader()));
